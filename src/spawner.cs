@@ -78,7 +78,7 @@ public class spawner : MonoBehaviour
 							currantDiffulty++;
 					}
 
-			GameManager.Rounds++;
+			PlayerStat.Rounds++;
 
 	}
 }
