@@ -43,7 +43,8 @@ public class SelectLevel : MonoBehaviour
 
 		public void loadLevel(string title)
 		{
-			
+				LoadingUi.SetActive(true);
+				SceneManager.LoadScene(title);
 		}
 
 		

@@ -47,9 +47,8 @@ public class aiController : MonoBehaviour {
 	
 			for (int x = 0; x < 2; x++)
 			{
-				// Torque is added every physics step and never reset, so the front wheels' drive
-				// keeps growing for as long as the car runs.
-				wheelC[x].motorTorque += engineForce;
+				// The front wheels are driven with engineForce, as the tank's wheels are.
+				wheelC[x].motorTorque = engineForce;
 			}
 		
 	
@@ -71,9 +70,8 @@ public class aiController : MonoBehaviour {
 		}
 		else
 		{
-			// currantNode here belongs to this controller and is never advanced, so the car steers
-			// toward the same node; the enemy tracks its own index.
-			Vector3 rel = transform.InverseTransformPoint(Enemy.nodes[currantNode].position);
+			// The enemy advances its own currantNode along the path, so the car steers toward it.
+			Vector3 rel = transform.InverseTransformPoint(Enemy.nodes[Enemy.currantNode].position);
 			// Steer is proportional to the sideways share of the direction to the node: a node 45
 			// degrees to the right gives about 0.71 times 60, roughly 42.
 			float newSteer = (rel.x / rel.magnitude) * MaxSteerAngle;

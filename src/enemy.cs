@@ -240,9 +240,9 @@ public class enemy : MonoBehaviour
 				{
 						if (currantNode == nodes.Count - 1)
 						{
-						// Unlike the soldier, the object is not destroyed here, so a life is lost
-						// every frame it stays inside the last node.
+						// As for the soldier, the last node costs one life and removes the enemy.
 						PlayerStat.Lives--;
+						Destroy(gameObject);
 
 
 						}else

@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : SceneTest
@@ -38,5 +40,39 @@ public class MenuTests : SceneTest
 			shop.SelectLaserBeamer();
 			Assert.Same(shop.standardMissileLauncher, BuildManager.instance.turretToBuild);
 		}
+	}
+
+	[Theory]
+	[InlineData(0, 1)]
+	[InlineData(2, 2)]
+	public void LevelSelectLocksLevelsPastTheSavedUnlockAndLoadsByTitle(int saved, int unlocked)
+	{
+		if (saved > 0)
+			PlayerPrefs.SetInt("levelUnlock", saved);
+		SelectLevel select = new GameObject("menu").AddComponent<SelectLevel>();
+		select.Button = new Sprite();
+		select.lockImage = new Sprite();
+		select.buttonsList = new GameObject("buttons").transform;
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject button = Make("level", new Vector3(), select.buttonsList);
+			button.AddComponent<Image>();
+			button.AddComponent<Button>();
+		}
+		select.LoadingUi = new GameObject("loading");
+		select.LoadingUi.SetActive(false);
+		Run(1);
+		Button[] buttons = select.buttonsList.GetComponentsInChildren<Button>();
+		for (int n = 0; n < 3; n++)
+		{
+			Assert.Same(n < unlocked ? select.Button : select.lockImage, buttons[n].GetComponent<Image>().sprite);
+			Assert.Equal(n < unlocked, buttons[n].enabled);
+		}
+
+		select.loadLevel("level2");
+		Assert.True(select.LoadingUi.activeSelf);
+		Assert.Equal("level2", SceneManager.GetActiveScene().name);
+		Run(1);
+		Assert.True(select == null);
 	}
 }

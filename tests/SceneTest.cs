@@ -39,6 +39,28 @@ public abstract class SceneTest
 		return path;
 	}
 
+	// Wheels at the four corners of a vehicle, with meshes to follow them.
+	protected static WheelCollider[] Wheels(GameObject vehicle, Transform[] meshes)
+	{
+		WheelCollider[] wheels = new WheelCollider[4];
+		for (int i = 0; i < 4; i++)
+		{
+			wheels[i] = Make("wheel", new Vector3(i % 2 == 0 ? -1 : 1, 0, i < 2 ? 1 : -1), vehicle.transform).AddComponent<WheelCollider>();
+			if (meshes != null)
+				meshes[i] = Make("mesh", new Vector3(), vehicle.transform).transform;
+		}
+		return wheels;
+	}
+
+	// An obstacle that the enemies' sensors see.
+	protected static GameObject Obstacle(Vector3 position, string tag = "Untagged")
+	{
+		GameObject obstacle = Make("obstacle", position);
+		obstacle.tag = tag;
+		obstacle.AddComponent<SphereCollider>();
+		return obstacle;
+	}
+
 	protected static void Run(int frames)
 	{
 		for (int i = 0; i < frames; i++)
