@@ -154,7 +154,7 @@ namespace UnityEngine
 				{
 					if (f.FieldType.IsArray)
 						f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-					else if (typeof(IList).IsAssignableFrom(f.FieldType) || (f.FieldType.IsSerializable && f.FieldType != typeof(string)))
+					else if (typeof(IList).IsAssignableFrom(f.FieldType) || ((f.FieldType.Attributes & TypeAttributes.Serializable) != 0 && f.FieldType != typeof(string)))
 						f.SetValue(c, Activator.CreateInstance(f.FieldType));
 				}
 			components.Add(c);
