@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -74,5 +77,64 @@ public class MenuTests : SceneTest
 		Assert.Equal("level2", SceneManager.GetActiveScene().name);
 		Run(1);
 		Assert.True(select == null);
+	}
+
+	[Fact]
+	public void PauseMenuStopsTimeRetriesAndLeavesForTheMenu()
+	{
+		SceneManager.scenesInBuild = new List<string> { "mainScene", "level1" };
+		SceneManager.LoadScene("level1");
+		PauseMenu pause = Level(1).AddComponent<PauseMenu>();
+		pause.ui = new GameObject("pause");
+		pause.ui.SetActive(false);
+		Run(1);
+		Host.PressKey("escape");
+		Run(1);
+		Assert.True(pause.ui.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Host.PressKey("escape");
+		Run(1);
+		Assert.Equal(new[] { false, true }, new[] { pause.ui.activeSelf, Time.timeScale == 1f });
+
+		Host.PressKey("escape");
+		Run(1);
+		PlayerStat.kills = 4;
+		pause.Retry();
+		Assert.Equal(new[] { 4, 1, 1 }, new[] { PlayerPrefs.GetInt("maxKills"), (int)Time.timeScale, SceneManager.GetActiveScene().buildIndex });
+		Run(1);
+		Assert.True(pause == null);
+
+		pause = Level(1).AddComponent<PauseMenu>();
+		Run(1);
+		PlayerStat.kills = 6;
+		Time.timeScale = 0f;
+		pause.menu();
+		Assert.Equal(new[] { 6, 1, 0 }, new[] { PlayerPrefs.GetInt("maxKills"), (int)Time.timeScale, SceneManager.GetActiveScene().buildIndex });
+		Assert.Equal("mainScene", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void F9SavesTheNextFreeScreenshotNumber()
+	{
+		string before = Directory.GetCurrentDirectory();
+		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+		try
+		{
+			File.WriteAllText("screenshot1.png", "");
+			new GameObject("camera").AddComponent<TakeScreenshot>();
+			Run(1);
+			Assert.Single(Directory.GetFiles("."));
+			Host.PressKey("f9");
+			Run(1);
+			Host.PressKey("f9");
+			Run(1);
+			Assert.Equal(new[] { "screenshot1.png", "screenshot2.png", "screenshot3.png" }, Directory.GetFiles(".").Select(System.IO.Path.GetFileName).Order());
+		}
+		finally
+		{
+			string folder = Directory.GetCurrentDirectory();
+			Directory.SetCurrentDirectory(before);
+			Directory.Delete(folder, true);
+		}
 	}
 }
