@@ -73,7 +73,7 @@ namespace UnityEngine
 		}
 
 		// Points every reference into the copied hierarchy at the copy, and gives the copy its
-		// own lists and arrays, as Unity's serializer does.
+		// own lists, arrays and tables, as Unity's serializer does.
 		static void Remap(Object copy, Dictionary<Object, Object> map)
 		{
 			for (Type type = copy.GetType(); type != null; type = type.BaseType)
@@ -88,6 +88,13 @@ namespace UnityEngine
 						for (int i = 0; i < own.Count; i++)
 							if (own[i] is Object e && map.ContainsKey(e))
 								own[i] = map[e];
+						f.SetValue(copy, own);
+					}
+					else if (value is IDictionary table)
+					{
+						IDictionary own = (IDictionary)Activator.CreateInstance(value.GetType());
+						foreach (DictionaryEntry e in table)
+							own[e.Key] = e.Value;
 						f.SetValue(copy, own);
 					}
 				}
