@@ -73,10 +73,9 @@ public class SoldierAi : MonoBehaviour
 			int a = 0;
 				Collider[] allTargetsInArea = Physics.OverlapSphere(transform.position, rangeToFollow - 4);
 
-			// The first hit sets the starting distance, so it is chosen unless a nearer tagged one
-			// on another layer exists; if it is untagged, the closest tagged one still beats it.
+			// Any tagged collider off layer 9 beats the starting distance, so the nearest one is chosen.
 			// Indexing assumes the sphere found at least one collider, the soldier's own included.
-			dis = Vector3.Distance(transform.position, allTargetsInArea[0].transform.position);
+			dis = Mathf.Infinity;
 				for (int i = 0; i < allTargetsInArea.Length; i++)
 				{
 

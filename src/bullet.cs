@@ -67,9 +67,10 @@ public class bullet : MonoBehaviour {
 		if (impactEffect != null)
 		{
 			
-			// The effect is played in place and destroyed along with the bullet, so it is only
-			// visible when it is a separate object.
-			impactEffect.GetComponent<ParticleSystem>().Play();	
+			// A copy of the effect plays where the bullet hits, so it outlives the bullet.
+			GameObject effect = (GameObject)Instantiate(impactEffect.gameObject, transform.position, transform.rotation);
+			effect.GetComponent<ParticleSystem>().Play();	
+			Destroy(effect, 2f);
 		}
 
 		Destroy(gameObject);

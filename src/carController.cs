@@ -42,9 +42,9 @@ public class carController : MonoBehaviour {
 
 			for (int x = 0; x < 4; x++)
 			{
-				// Torque builds up over steps while accelerating and is set back to zero once
+				// Torque follows the input while accelerating and is set back to zero once
 				// input stops.
-				wheelC[x].motorTorque += acceleration * torque;
+				wheelC[x].motorTorque = acceleration * torque;
 			}
 		}
 		else

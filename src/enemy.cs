@@ -79,6 +79,8 @@ public class enemy : MonoBehaviour
 		public void takeDamage(float amount)
 		{
 				//takedamag function takes the ammont that the enemy is damaged
+				// An enemy already dead waits for the end of the frame and takes no more hits.
+				if (health <= 0) return;
 				health -= amount;
 				if (health <= 0)
 				{
@@ -240,7 +242,9 @@ public class enemy : MonoBehaviour
 				{
 						if (currantNode == nodes.Count - 1)
 						{
-						// As for the soldier, the last node costs one life and removes the enemy.
+						// The last node costs one life and removes the enemy; a soldier's SoldierAi
+						// takes that life itself, so it is counted once.
+						if (GetComponent<SoldierAi>() == null)
 						PlayerStat.Lives--;
 						Destroy(gameObject);
 

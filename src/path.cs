@@ -22,10 +22,9 @@ public class path : MonoBehaviour
 				}
 				for (int i=1; i<nodes.Count; i++ )
 				{
-						// Lines use local positions, so they match world space only when the path
-						// root is at the origin without rotation or scale.
-						Vector3 currantNodes = nodes[i].transform.localPosition;
-						Vector3 pervNodes = nodes[i - 1].transform.localPosition;
+						// Lines use world positions, so they follow the path wherever its root stands.
+						Vector3 currantNodes = nodes[i].transform.position;
+						Vector3 pervNodes = nodes[i - 1].transform.position;
 						Gizmos.DrawLine(pervNodes, currantNodes);
 				}
 		}

@@ -138,8 +138,8 @@ public class tankControl : MonoBehaviour {
 	}
 	void lerpToSteerAngle()
 	{
-		// Only the first left wheel steers, while every right wheel does.
-		for(int i= 0; i<1 ; i++)
+		// Every left and every right wheel steers.
+		for(int i= 0; i<leftWheelColliders.Length ; i++)
 		{
 			leftWheelColliders[i].steerAngle = Mathf.Lerp(leftWheelColliders[i].steerAngle, targetSteerAngle, 5 * Time.deltaTime);
 

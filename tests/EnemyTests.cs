@@ -64,6 +64,7 @@ public class EnemyTests : SceneTest
 		Assert.Equal(0.3f, shown.bar.fillAmount, 3);
 
 		tank.takeDamage(30);
+		tank.takeDamage(30);
 		untagged.takeDamage(100);
 		Run(1);
 		Assert.True(tank == null && untagged == null && shown == null);
@@ -134,7 +135,7 @@ public class EnemyTests : SceneTest
 		Assert.True(ai.animator.GetBool("moving"));
 		Run(100);
 		Assert.True(ai == null);
-		Assert.True(PlayerStat.Lives < 3);
+		Assert.Equal(2, PlayerStat.Lives);
 	}
 
 	[Fact]
@@ -144,8 +145,9 @@ public class EnemyTests : SceneTest
 		enemy near = Player(new Vector3(8, 0, 0));
 		Player(new Vector3(0, 0, 3), 9);
 		SoldierAi ai = Soldier(new Vector3());
-		enemy heldTarget = Player(new Vector3(108, 0, 0));
+		// The guard's own collider is found before its target.
 		SoldierAi guard = Soldier(new Vector3(100, 0, 0));
+		enemy heldTarget = Player(new Vector3(108, 0, 0));
 		guard.cantMove = true;
 		var shots = new List<int>();
 		for (int frame = 0; frame < 110; frame++)
@@ -186,7 +188,8 @@ public class EnemyTests : SceneTest
 		Run(2);
 		Assert.Equal(4f, shot.transform.position.z, 3);
 		Run(3);
-		Assert.True(shot == null && impact.isPlaying);
+		Assert.True(shot == null);
+		Assert.Single(Host.Live<ParticleSystem>(), p => p.isPlaying);
 		Assert.Equal(70f, target.health);
 
 		bullet lost = Make("lost", new Vector3()).AddComponent<bullet>();

@@ -70,7 +70,7 @@ public class VehicleTests : SceneTest
 		Run(1);
 
 		// A node 45 degrees right is 57 degrees of steering, blended a tenth of the way per frame.
-		Assert.Equal(new[] { 5.657f, 0f, 5.657f, 5.657f }, Read(driving, w => (float)System.Math.Round(w.steerAngle, 3)));
+		Assert.Equal(new[] { 5.657f, 5.657f, 5.657f, 5.657f }, Read(driving, w => (float)System.Math.Round(w.steerAngle, 3)));
 		Assert.Equal(new[] { 150f, 150f, 150f, 150f }, Read(driving, w => w.motorTorque));
 		Assert.Equal(new[] { 0f, 0f, 0f, 0f }, Read(driving, w => w.brakeTorque));
 		Assert.Equal(new[] { 40f, 40f, 40f, 40f }, Read(engaging, w => w.brakeTorque));
@@ -92,8 +92,8 @@ public class VehicleTests : SceneTest
 		c.breaker = car.AddComponent<Text>();
 		Host.SetAxis("Vertical", 0.5f);
 		Host.SetOnScreenAxis("Vertical", 0.5f);
-		Run(2);
-		Assert.Equal(100f, c.wheelC[3].motorTorque);
+		Run(3);
+		Assert.Equal(50f, c.wheelC[3].motorTorque);
 		Assert.Equal("15", c.breaker.text);
 		Assert.Equal(116.5f, needle.transform.eulerAngles.z, 3);
 
