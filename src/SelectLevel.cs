@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 public class SelectLevel : MonoBehaviour
 {
 
