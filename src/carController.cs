@@ -49,14 +49,14 @@ public class carController : MonoBehaviour {
 		}
 		else
 		{
-			getTorque(0);
+			setTorque(0);
 		}
 
 		if (Input.GetKey(KeyCode.Space) || UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButton("break"))
 		{
 			// Braking drops drive torque first, so motor and brakes never work against each other;
 			// brake force is 25 times 40, or 1000.
-			getTorque(0);
+			setTorque(0);
 			for (int x = 0; x < 4; x++)
 				wheelC[x].brakeTorque = breakForce * 40;
 
@@ -103,12 +103,12 @@ public class carController : MonoBehaviour {
 
 	}
 
-	void getTorque(float getTorque = 0 )
+	void setTorque(float motorTorque = 0 )
 	{
 		
 			for (int x = 0; x < 4; x++)
 			{
-				wheelC[x].motorTorque = getTorque;
+				wheelC[x].motorTorque = motorTorque;
 			}
 			
 		
