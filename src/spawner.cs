@@ -48,7 +48,7 @@ public class spawner : MonoBehaviour
 	{
 			int place = Random.Range(0, spawnPoint.Length);
 		//randome place to spawn a number
-			int Enemy = Random.Range(0  , enemyPrefab.Length);
+			int enemyIndex = Random.Range(0  , enemyPrefab.Length);
 			//randome enemy to spawn
 			for (int j = 0; j < currantDiffulty; j++)
 			{
@@ -62,7 +62,7 @@ public class spawner : MonoBehaviour
 					for (int i = 0; i < spawnPoint.Length; i++)
 					{
 						
-							GameObject enemyClone = (GameObject)Instantiate(enemyPrefab[Enemy].gameObject,
+							GameObject enemyClone = (GameObject)Instantiate(enemyPrefab[enemyIndex].gameObject,
 							spawnPoint[i].position + new Vector3(j,0,j*10),
 							Quaternion.identity);
 							enemy ene = enemyClone.GetComponent<enemy>();
