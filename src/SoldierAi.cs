@@ -70,7 +70,7 @@ public class SoldierAi : MonoBehaviour
 		private void UpdateTarget()
 		{
 			float dis = 0f;
-			int a = 0;
+			int nearest = 0;
 				Collider[] allTargetsInArea = Physics.OverlapSphere(transform.position, rangeToFollow - 4);
 
 			// Any tagged collider off layer 9 beats the starting distance, so the nearest one is chosen.
@@ -83,7 +83,7 @@ public class SoldierAi : MonoBehaviour
 						{
 					if (allTargetsInArea[i].gameObject.layer != 9 && Vector3.Distance(transform.position, allTargetsInArea[i].transform.position) < dis)  {
 							dis = Vector3.Distance(transform.position, allTargetsInArea[i].transform.position);
-							a = i;
+							nearest = i;
 											
 					}
 
@@ -92,9 +92,9 @@ public class SoldierAi : MonoBehaviour
 
 				// When nothing qualified, index 0 stays selected, and an untagged result clears
 				// the target and stops the animations.
-				if (allTargetsInArea[a].gameObject.CompareTag(tagef))
+				if (allTargetsInArea[nearest].gameObject.CompareTag(tagef))
 				{
-					target = allTargetsInArea[a].gameObject.transform;
+					target = allTargetsInArea[nearest].gameObject.transform;
 						targetEnemy = target.GetComponent<enemy>();
 				}
 				else 
@@ -173,7 +173,7 @@ public class SoldierAi : MonoBehaviour
 		}
 		private void shoot()
 		{
-				GameObject Sound = (GameObject)(Instantiate(SoundEffect.gameObject, firePoint.position, firePoint.rotation));
+				GameObject soundClone = (GameObject)(Instantiate(SoundEffect.gameObject, firePoint.position, firePoint.rotation));
 				GameObject bulletGo = (GameObject)(Instantiate(bulletObject.gameObject, firePoint.position, firePoint.rotation));
 				bullet bleet = bulletGo.GetComponent<bullet>();
 				// Damage is applied immediately; the spawned bullet is mostly visual, although it
@@ -186,7 +186,7 @@ public class SoldierAi : MonoBehaviour
 				}
 
 						// The sound object lasts for one fire interval.
-						Destroy(Sound.gameObject, 1f / fireRate);
+						Destroy(soundClone, 1f / fireRate);
 
 		}
 
