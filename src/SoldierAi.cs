@@ -173,8 +173,8 @@ public class SoldierAi : MonoBehaviour
 		}
 		private void shoot()
 		{
-				GameObject soundClone = (GameObject)(Instantiate(SoundEffect.gameObject, firePoint.position, firePoint.rotation));
-				GameObject bulletGo = (GameObject)(Instantiate(bulletObject.gameObject, firePoint.position, firePoint.rotation));
+				GameObject soundClone = (GameObject)Instantiate(SoundEffect.gameObject, firePoint.position, firePoint.rotation);
+				GameObject bulletGo = (GameObject)Instantiate(bulletObject.gameObject, firePoint.position, firePoint.rotation);
 				bullet bleet = bulletGo.GetComponent<bullet>();
 				// Damage is applied immediately; the spawned bullet is mostly visual, although it
 				// deals its own damage when it arrives.
