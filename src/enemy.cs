@@ -243,8 +243,8 @@ public class enemy : MonoBehaviour
 						if (currantNode == nodes.Count - 1)
 						{
 						// The last node costs one life and removes the enemy; a soldier's SoldierAi
-						// takes that life itself, so it is counted once.
-						if (GetComponent<SoldierAi>() == null)
+						// walks to it and does both itself, so the life is counted once.
+						if (GetComponent<SoldierAi>() != null) return;
 						PlayerStat.Lives--;
 						Destroy(gameObject);
 

@@ -145,8 +145,9 @@ public class EnemyTests : SceneTest
 		enemy near = Player(new Vector3(8, 0, 0));
 		Player(new Vector3(0, 0, 3), 9);
 		SoldierAi ai = Soldier(new Vector3());
-		// The guard's own collider is found before its target.
+		// The guard's own collider is found before its target, and it fights on at its route's end.
 		SoldierAi guard = Soldier(new Vector3(100, 0, 0));
+		guard.GetComponent<enemy>().selectPath(Path(new Vector3(100, 0, 1)));
 		enemy heldTarget = Player(new Vector3(108, 0, 0));
 		guard.cantMove = true;
 		var shots = new List<int>();
