@@ -69,13 +69,12 @@ public class SoldierAi : MonoBehaviour
 		/// </summary>
 		private void UpdateTarget()
 		{
-			float dis = 0f;
+			float dis = Mathf.Infinity;
 			int nearest = 0;
 				Collider[] allTargetsInArea = Physics.OverlapSphere(transform.position, rangeToFollow - 4);
 
 			// Any tagged collider off layer 9 beats the starting distance, so the nearest one is chosen.
 			// Indexing assumes the sphere found at least one collider, the soldier's own included.
-			dis = Mathf.Infinity;
 				for (int i = 0; i < allTargetsInArea.Length; i++)
 				{
 
